@@ -178,7 +178,7 @@ public class _GamePlay : MonoBehaviour
 	
 	public void retry()
 	{		
-		Application.LoadLevel(1);	
+		Application.LoadLevel(3);	
 		
 		for(int i=4; i < 11; i++)
 		{
@@ -202,6 +202,6 @@ public class _GamePlay : MonoBehaviour
 	
 	public void PhotoScene()
 	{
-		Application.LoadLevel(2);
+		Application.LoadLevel(3);
 	}
 }
