@@ -66,7 +66,10 @@ public class PizzaShapeTests : Play
 		Assert.Equal(0, Game().tweenHati[2].transform.localScale.x);
 		Assert.False(Game().hatiSound.isPlaying);
 		Do("click stopAudio");
-		WrongDrop();
+		GameObject covered = Game().bahan[0];
+		Game().btBahan.Single(b => b.GetComponent<ExampleDragDropItem_Cocokin>().prefab.name == covered.name).GetComponent<UIDragDropItem>().Drag(covered);
+		Do("wait 0.02");
+		Assert.Equal("0", Label("Score"));
 		Assert.Equal(0, Game().tweenHati[1].transform.localScale.x);
 		Assert.True(Game().hatiSound.isPlaying);
 	}
