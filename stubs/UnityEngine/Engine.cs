@@ -105,7 +105,7 @@ namespace UnityEngine
 					b.awake = true;
 					Send(b, "Awake");
 				}
-				bool run = go.activeInHierarchy && b.enabled && !go.destroyed;
+				bool run = go.activeInHierarchy && b.enabled;
 				if (run != b.running)
 				{
 					b.running = run;
