@@ -130,8 +130,8 @@ public class _GamePlay : MonoBehaviour
 			_uiLabel[1].text = score.ToString();
 			if (timing <= bataswaktu)
 			{
-				int minutes = Mathf.FloorToInt(timing/60F);
-				int seconds = Mathf.FloorToInt(bataswaktu - timing);				
+				int minutes = Mathf.FloorToInt((bataswaktu - timing)/60F);
+				int seconds = Mathf.FloorToInt(bataswaktu - timing) % 60;				
 				_uiLabel[0].text = string.Format("{0:00}:{1:00}",minutes,seconds);
 				
 				_uiLabel[7].text = point;					

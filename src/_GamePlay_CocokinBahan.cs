@@ -191,8 +191,8 @@ public class _GamePlay_CocokinBahan : MonoBehaviour
 		
 		if (timing <= bataswaktu)
 		{
-			int minutes = Mathf.FloorToInt(timing/60F);
-			int seconds = Mathf.FloorToInt(bataswaktu - timing);
+			int minutes = Mathf.FloorToInt((bataswaktu - timing)/60F);
+			int seconds = Mathf.FloorToInt(bataswaktu - timing) % 60;
 			
 			uiLabel[0].text = string.Format("{0:00}:{1:00}",minutes,seconds);
 			

@@ -203,8 +203,8 @@ public class _GamePlay_MakingPizza : MonoBehaviour
 	{		
 		if (timing <= bataswaktu)
 		{
-			int minutes = Mathf.FloorToInt(timing/60F);
-			int seconds = Mathf.FloorToInt(bataswaktu - timing);
+			int minutes = Mathf.FloorToInt((bataswaktu - timing)/60F);
+			int seconds = Mathf.FloorToInt(bataswaktu - timing) % 60;
 			
 			uiLabel[0].text = string.Format("{0:00}:{1:00}",minutes,seconds);
 
@@ -280,11 +280,11 @@ public class _GamePlay_MakingPizza : MonoBehaviour
 	public void NextStage()
 	{
 		accesGosBahan();
+		stageLevel ++;
 		
 		RandomizeKomposisi();
 		
 		timing = 0;
-		stageLevel ++;
 				
 		NGUITools.SetActive(End_Great,false);			
 		starGame = true;

@@ -29,6 +29,8 @@ public class PhotoTests : Play
 		Assert.Equal("00:10", Label("Timer"));
 		Do("track", "wait 1.5");
 		Assert.Equal("00:08", Label("Timer"));
+		Get<_GamePlay>().bataswaktu = 70;
+		Assert.Contains("Timer=01:08", Do("wait 0.02"));
 	}
 
 	[Fact]

@@ -69,11 +69,13 @@ public class PizzaMathTests : Play
 	public void TheTimerRunsOnlyWhileTrackedUntilTimeUp()
 	{
 		Open("PizzaMatch", "4.Minipolis_MakingPizza");
-		Do("click closeNotif", "wait 1");
 		Assert.Equal("00:30", Label("Timer"));
+		Game().bataswaktu = 90;
+		Do("click closeNotif", "wait 1");
+		Assert.Equal("01:30", Label("Timer"));
 		Do("track", "wait 1.5", "lose", "wait 1");
-		Assert.Equal("00:28", Label("Timer"));
-		Do("track", "wait 28.6");
+		Assert.Equal("01:28", Label("Timer"));
+		Do("track", "wait 88.6");
 		Assert.True(Shown("End_TimeUP") && Shown("TimesUp_end") && !Shown("Wrong_end"));
 	}
 
@@ -92,7 +94,7 @@ public class PizzaMathTests : Play
 	}
 
 	[Fact]
-	public void LevelTenGivesAHeartBackAndTomatoJoinsAfterIt()
+	public void LevelTenGivesAHeartBackAndTomato()
 	{
 		SaveData.Save("PizzaMath-Level", 9);
 		SaveData.Save("PizzaMath-Unlock", 2);
@@ -102,12 +104,9 @@ public class PizzaMathTests : Play
 		Win();
 		Do("click NextStage");
 		Assert.Equal(1, Game().tweenHati[2].transform.localScale.x);
-		Assert.Equal(0, Counts()[2]);
-		Win();
-		Do("click NextStage");
 		Assert.True(Counts()[2] > 0);
 		Assert.False(Game().btBahan[2].transform.FindChild("Lock").gameObject.activeSelf);
-		Assert.Equal(new[] { 11, 3, 3 }, new[] { PlayerPrefs.GetInt("PizzaMath-Level"), PlayerPrefs.GetInt("PizzaMath-Unlock"), PlayerPrefs.GetInt("PizzaMath-Hati") });
+		Assert.Equal(new[] { 10, 3, 3 }, new[] { PlayerPrefs.GetInt("PizzaMath-Level"), PlayerPrefs.GetInt("PizzaMath-Unlock"), PlayerPrefs.GetInt("PizzaMath-Hati") });
 	}
 
 	[Fact]

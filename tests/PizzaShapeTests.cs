@@ -50,6 +50,8 @@ public class PizzaShapeTests : Play
 		Assert.Equal("Pepper can't be dragged.", Do("drag Pepper " + FreeSpot()));
 		Do("wait 1.5");
 		Assert.Equal("00:29", Label("Timer"));
+		Game().bataswaktu = 90;
+		Assert.Contains("Timer=01:28", Do("wait 0.02"));
 	}
 
 	[Fact]
