@@ -14,10 +14,9 @@ public class BahanMasuk : MonoBehaviour {
 
 		// Only an object named "Unlocked" plays its tween forward, and it must carry a
 		// UIPlayTween.
-		if(transform.gameObject.name == "Unlocked"){
-			UIPlayTween script =transform.gameObject.GetComponent<UIPlayTween>();
-			script.Play(true);	
-			Debug.Log("Masukkk "+transform.gameObject.name);
+		if(gameObject.name == "Unlocked"){
+			GetComponent<UIPlayTween>().Play(true);	
+			Debug.Log("Masukkk "+gameObject.name);
 		}
 	}
 

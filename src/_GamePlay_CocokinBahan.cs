@@ -45,8 +45,8 @@ public class _GamePlay_CocokinBahan : MonoBehaviour
 	
 	void Awake()
 	{	
-		WrongEnd = End_TimeUP.transform.FindChild("Great_End").transform.FindChild("Wrong_end").gameObject;	
-		TimesUp_end = End_TimeUP.transform.FindChild("Great_End").transform.FindChild("TimesUp_end").gameObject;	
+		WrongEnd = End_TimeUP.transform.FindChild("Great_End").FindChild("Wrong_end").gameObject;	
+		TimesUp_end = End_TimeUP.transform.FindChild("Great_End").FindChild("TimesUp_end").gameObject;	
 		
 		LoadGame();		
 	}
